@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class champkayer4 : MonoBehaviour
+{
+    public GameObject sawari;
+    public GameObject minigapquanao;
+    public GameObject but;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    /// <summary>
+    /// The prompt button appears only when minigapquanao and sawari are both inactive.
+    /// </summary>
+    public void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.CompareTag("player") && minigapquanao.activeSelf == false && sawari.activeSelf == false)
+        {
+            but.SetActive(true);
+        }
+    }
+    /// <summary>
+    /// Leaving always hides the button, even if entry did not show it.
+    /// </summary>
+    public void OnTriggerExit2D(Collider2D collision)
+    {
+        if (collision.CompareTag("player"))
+        {
+            but.SetActive(false);
+        }
+    }
+}
