@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 
 /// <summary>
 /// Drives the host as the program does: typed commands in, printed lines out. Each play has a
@@ -39,6 +40,14 @@ public class Play
     public Dictionary<string, string> Show(string type)
     {
         return Do("show " + type).Skip(1).Select(line => line.Split(" = ", 2)).ToDictionary(pair => pair[0], pair => pair[1]);
+    }
+
+    /// <summary>
+    /// An object of the scene by name, for what `show` does not print, such as a position.
+    /// </summary>
+    public GameObject Object(string name)
+    {
+        return Engine.objects.Find(o => o.name == name);
     }
 
     /// <summary>
