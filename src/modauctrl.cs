@@ -170,7 +170,7 @@ public class modauctrl : MonoBehaviour
     }
     public void muatheduno()
     {
-        xoay.SetActive(true);
+        xoay2.SetActive(true);
         thongbao2.SetActive(false);
         StartCoroutine(thongbaoon2());
     }
