@@ -43,6 +43,15 @@ public class Play
     }
 
     /// <summary>
+    /// The values of the named fields, in order.
+    /// </summary>
+    public string[] Show(string type, params string[] fields)
+    {
+        Dictionary<string, string> all = Show(type);
+        return fields.Select(field => all[field]).ToArray();
+    }
+
+    /// <summary>
     /// An object of the scene by name, for what `show` does not print, such as a position.
     /// </summary>
     public GameObject Object(string name)
