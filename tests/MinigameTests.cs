@@ -5,10 +5,10 @@ using Xunit;
 public class MinigameTests
 {
     /// <summary>
-    /// A new game whose minigame is opened from the job centre and counted down; the prompt shows
-    /// while the minigame is shut and hides on leaving.
+    /// A new game whose minigame is opened from the job centre and started; the prompt shows while
+    /// the minigame is shut and hides on leaving.
     /// </summary>
-    static Play Started(string prompt, string job, string minigame, string save = null)
+    internal static Play Opened(string prompt, string job, string minigame, string save = null)
     {
         Play play = save == null ? new Play() : new Play(save);
         play.Do(save == null ? "click introctrl newgame" : "click introctrl loadgaem", "enter " + prompt + " player");
@@ -17,29 +17,35 @@ public class MinigameTests
         Assert.Equal("off", play.Show(prompt)["but"]);
         play.Do("click " + minigame + " butstart2");
         Assert.Equal("off", play.Show(minigame)["butstart"]);
+        return play;
+    }
+
+    static Play Started(string prompt, string job, string minigame, string save = null)
+    {
+        Play play = Opened(prompt, job, minigame, save);
         play.Do("wait 4.1");
         Assert.Equal(new[] { "off", "True", "\"29s\" RGBA(0.000, 0.000, 0.000, 1.000)" }, play.Show(minigame, "panelbatdau", "datdauminigame", "texttime"));
         return play;
     }
 
-    static string[] Texts(Play play, string type, string field)
+    internal static string[] Texts(Play play, string type, string field)
     {
         return Enumerable.Range(0, 4).Select(i => play.Show(type)[field + "[" + i + "]"].Split('"')[1]).ToArray();
     }
 
-    static string[] Gains(Play play)
+    internal static string[] Gains(Play play)
     {
         return play.Show("gamedata", "tien", "theluc", "donhanhnhen", "kinhnghiem", "lv");
     }
 
-    static void EndsOnCoins(Play play, string minigame)
+    internal static void EndsOnCoins(Play play, string minigame)
     {
         play.Do("wait 1.5");
         Assert.StartsWith(minigame + " off", play.Do("show " + minigame)[0]);
         Assert.Equal(new[] { "on", "on" }, play.Show("gamedata", "coin", "bannercoin"));
     }
 
-    static void EndsInSawari(Play play, string minigame, string scene)
+    internal static void EndsInSawari(Play play, string minigame, string scene)
     {
         play.Do("wait 1.5");
         Assert.StartsWith(minigame + " off", play.Do("show " + minigame)[0]);
