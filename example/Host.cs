@@ -26,7 +26,7 @@ public class Host
     TextWriter output;
     Dictionary<string, Component> scripts;
     Dictionary<string, GameObject> shared;
-    GameObject camera;
+    Camera camera;
 
     public Host(TextWriter output)
     {
@@ -64,9 +64,8 @@ public class Host
 
     void BuildGame()
     {
-        camera = new GameObject("MainCamera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        camera = new GameObject("MainCamera").AddComponent<Camera>();
+        camera.gameObject.tag = "MainCamera";
         camera.transform.position = new Vector3(0, 0, -10);
         new GameObject("Canvas").tag = "Canvas";
         foreach (Type type in typeof(gamedata).Assembly.GetTypes())
@@ -99,12 +98,12 @@ public class Host
     }
 
     /// <summary>
-    /// Fills every public field that is still unset: with the link the scene held, or else with a
-    /// new inactive object of the field's type named class.field (arrays: 11 of them).
+    /// Fills every public field of an engine or project type: with the link the scene held, or else
+    /// with a new inactive object of the field's type named class.field (arrays: 11 of them).
     /// </summary>
     void Wire(Component script)
     {
-        foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
             Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             if (type != typeof(GameObject) && type != typeof(Sprite) && !type.IsSubclassOf(typeof(Component)))
@@ -114,13 +113,13 @@ public class Host
             string name = script.GetType().Name + "." + field.Name;
             if (!field.FieldType.IsArray)
             {
-                field.SetValue(script, field.GetValue(script) ?? Link(script, field.Name, type, 0) ?? Make(type, name));
+                field.SetValue(script, Link(script, field.Name, type, 0) ?? Make(type, name));
                 continue;
             }
-            Array array = (Array)field.GetValue(script) ?? Array.CreateInstance(type, 11);
+            Array array = Array.CreateInstance(type, 11);
             for (int i = 0; i < array.Length; i++)
             {
-                array.SetValue(array.GetValue(i) ?? Link(script, field.Name, type, i) ?? Make(type, name + "[" + i + "]"), i);
+                array.SetValue(Link(script, field.Name, type, i) ?? Make(type, name + "[" + i + "]"), i);
             }
             field.SetValue(script, array);
         }
@@ -136,7 +135,7 @@ public class Host
         }
         if (type == typeof(Camera))
         {
-            return camera.GetComponent<Camera>();
+            return camera;
         }
         if (owner.StartsWith("addmaychay") && field == "rg")
         {

@@ -21,6 +21,6 @@ public class SawariTests
         sawari.indexcanh = 11;
         Engine.RunFrame(0.02f, KeyCode.None);
         Assert.True(sawari.canh[10].activeSelf);
-        Assert.Equal(1, System.Array.FindAll(sawari.canh, c => c.activeSelf).Length);
+        Assert.Single(System.Array.FindAll(sawari.canh, c => c.activeSelf));
     }
 }

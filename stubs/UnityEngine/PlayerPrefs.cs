@@ -46,12 +46,17 @@ namespace UnityEngine
             File.WriteAllLines(path, lines);
         }
 
+        static string Get(string key)
+        {
+            string text;
+            Read().TryGetValue(key, out text);
+            return text;
+        }
+
         public static int GetInt(string key)
         {
             int value;
-            string text;
-            Read().TryGetValue(key, out text);
-            int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+            int.TryParse(Get(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
             return value;
         }
 
@@ -63,9 +68,7 @@ namespace UnityEngine
         public static float GetFloat(string key)
         {
             float value;
-            string text;
-            Read().TryGetValue(key, out text);
-            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+            float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
             return value;
         }
 
