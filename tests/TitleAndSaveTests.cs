@@ -15,7 +15,7 @@ public class TitleAndSaveTests
     {
         string save = "daluu=1\ntien=5000\ndonone=40\ntheluc=70\ndotinhthan=60\ntrangthai=2\nsotienno=36000\nsongayconlaitrano=2\nkinhnghiem=15\n";
         Play play = new Play(save);
-        play.Do("click introctrl newgame");
+        Assert.Equal(new[] { "scene 1" }, play.Do("click introctrl newgame"));
         var fresh = play.Show("gamedata");
         Assert.Equal(new[] { "30000", "100", "100", "50", "1", "3", "0", "20", "0", "100", "on" },
             new[] { fresh["tien"], fresh["theluc"], fresh["donone"], fresh["dotinhthan"], fresh["trangthai"], fresh["songayconlaitrano"],

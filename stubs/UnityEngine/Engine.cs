@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float axis;
         public static int sceneToLoad = -1;
         public static bool quit;
-        public static double time;
+        internal static double time;
         internal static KeyCode pressed;
         internal static List<Object> destroyed = new List<Object>();
         static List<Routine> routines = new List<Routine>();
@@ -47,13 +47,14 @@ namespace UnityEngine
             time += deltaTime;
             pressed = key;
             List<GameObject> scene = new List<GameObject>(objects);
+            // Start on the active scripts not started yet, then Update on the started ones.
             foreach (string method in new[] { "Start", "Update" })
             {
                 foreach (GameObject go in scene)
                 {
                     foreach (Component c in new List<Component>(go.components))
                     {
-                        if (c is MonoBehaviour mb && go.activeSelf && !go.destroyed && mb.started == (method == "Update"))
+                        if (c is MonoBehaviour mb && go.activeSelf && mb.started == (method == "Update"))
                         {
                             mb.started = true;
                             Call(mb, method);

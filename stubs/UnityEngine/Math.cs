@@ -54,16 +54,14 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Rotations are carried along, never computed.
+    /// </summary>
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
         public static Quaternion identity
         {
-            get { return new Quaternion { w = 1 }; }
+            get { return new Quaternion(); }
         }
     }
 
