@@ -31,10 +31,6 @@ namespace UnityEngine
             {
                 Component clone = (Component)c.MemberwiseClone();
                 clone.gameObject = copy;
-                if (clone is MonoBehaviour mb)
-                {
-                    mb.started = false;
-                }
                 copy.components.Add(clone);
             }
             return copy;
