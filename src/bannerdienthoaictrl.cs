@@ -86,6 +86,16 @@ public class bannerdienthoaictrl : MonoBehaviour
             sotientoithieu = gamedata.sotienno + gamedata.tienlai;
         }
         textsotientoithieu.text = sotientoithieu.ToString();
+        // The chosen amount stays within the bounds butcong and butru keep, also once a payment
+        // has shrunk the debt or before any amount was chosen.
+        if (sotienmuontra > gamedata.sotienno)
+        {
+            sotienmuontra = gamedata.sotienno;
+        }
+        if (sotienmuontra < sotientoithieu)
+        {
+            sotienmuontra = sotientoithieu;
+        }
 
         texttongtien.text = sotientoithieu.ToString();
     }

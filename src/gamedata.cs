@@ -115,8 +115,7 @@ public class gamedata : MonoBehaviour
        // called saveclick starts from the defaults below.
        if(daluu == 1){
             bannermodau.SetActive(false);
-            // load restores only the keys saveclick writes. gio, phut, indexthu and maxexp keep
-            // whatever values the fields already hold.
+            // load restores only the keys saveclick writes, the clock, weekday and maxexp among them.
             load();
        }else{
             lv = 0;
@@ -456,12 +455,13 @@ public class gamedata : MonoBehaviour
        
     }
     /// <summary>
-    /// Each call advances the debt dialogue. At 2 or more it resets the countdown to three days and
-    /// starts the transition.
+    /// Each call advances the debt dialogue. At 2 or more it resets the dialogue for the next time, the
+    /// countdown to three days, and starts the transition.
     /// </summary>
     public void nextnoichuyen(){
         indexnoichuyen += 1;
         if(indexnoichuyen >= 2){
+            indexnoichuyen = 0;
             songayconlaitrano = 3;
             tetnoichuyenvoinganhang.SetActive(false);
             palchuyencanh.SetTrigger("chuyencanh");
@@ -481,7 +481,7 @@ public class gamedata : MonoBehaviour
     }
     /// <summary>
     /// daluu is set to 1 before writing, so later reloads in this session take the load path. The
-    /// clock and weekday are not part of the save. Without a PlayerPrefs.Save call, Unity writes
+    /// clock, weekday and maxexp are part of the save. Without a PlayerPrefs.Save call, Unity writes
     /// the values to disk on a normal quit.
     /// </summary>
     public void saveclick(){
@@ -498,6 +498,10 @@ public class gamedata : MonoBehaviour
             PlayerPrefs.SetInt("dotinhthan",dotinhthan);
             PlayerPrefs.SetInt("theluc", theluc);
             PlayerPrefs.SetFloat("kinhnghiem", kinhnghiem);
+            PlayerPrefs.SetFloat("maxexp", maxexp);
+            PlayerPrefs.SetFloat("gio", gio);
+            PlayerPrefs.SetFloat("phut", phut);
+            PlayerPrefs.SetInt("indexthu", indexthu);
 
             PlayerPrefs.SetInt("sl1", sl1);
             PlayerPrefs.SetInt("sl2", sl2);
@@ -550,6 +554,10 @@ public class gamedata : MonoBehaviour
             dotinhthan = PlayerPrefs.GetInt("dotinhthan");
             theluc = PlayerPrefs.GetInt("theluc");
             kinhnghiem = PlayerPrefs.GetFloat("kinhnghiem");
+            maxexp = PlayerPrefs.GetFloat("maxexp");
+            gio = PlayerPrefs.GetFloat("gio");
+            phut = PlayerPrefs.GetFloat("phut");
+            indexthu = PlayerPrefs.GetInt("indexthu");
             
 
             sl1 = PlayerPrefs.GetInt("sl1");
@@ -583,11 +591,9 @@ public class gamedata : MonoBehaviour
              trangthai = PlayerPrefs.GetInt("trangthai");
     }
     /// <summary>
-    /// Saves first, so the static daluu is 1 when scene 0 loads. If scene 0 contains this
-    /// component, its Start then calls load.
+    /// Goes back to the title without saving, so its Load button takes the last save.
     /// </summary>
     public void loadgameclick(){
-        saveclick();
         SceneManager.LoadScene(0);
     }
 

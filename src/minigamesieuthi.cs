@@ -284,7 +284,7 @@ public class minigamesieuthi : MonoBehaviour
                 
             }
         }
-        texttimedemnguoc.text = tiemdemnguoc.ToString() ;
+        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString() ;
         // The slider goes from 1 at the start to 0 at timeout, matching the 30 set above.
         sli.value = time / 30;
     }

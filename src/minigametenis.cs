@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Tennis round. Balls spawn at random x positions, and each F press while cothenhat is set scores
-/// a point. Ten points before 30 s win.
+/// Tennis round. Balls spawn at random x positions, and each F press in a round while cothenhat is
+/// set scores a point. Ten points before 30 s win.
 /// </summary>
 public class minigametenis : MonoBehaviour
 {
@@ -68,9 +68,9 @@ public class minigametenis : MonoBehaviour
                 delay = Random.Range(1f, 1.5f);
             }
         }
-        // Scoring is gated only by the static cothenhat, which this class never writes. Being
-        // static, it is shared by every instance.
-        if (cothenhat == true)
+        // Scoring needs a running round and the static cothenhat, which this class never writes.
+        // Being static, it is shared by every instance.
+        if (cothenhat == true && datdauminigame == true)
         {
             if (Input.GetKeyDown(KeyCode.F))
             {
@@ -117,7 +117,7 @@ public class minigametenis : MonoBehaviour
 
             }
         }
-        texttimedemnguoc.text = tiemdemnguoc.ToString();
+        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
         sli.value = time / 30;
     }
     public void butstart2()

@@ -131,7 +131,7 @@ public class minigamevanphong : MonoBehaviour
 
             }
         }
-        texttimedemnguoc.text = tiemdemnguoc.ToString();
+        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
         sli.value = time / 30;
         textpoint.text = "ポイント:" + point.ToString() + "/5";
 
@@ -275,10 +275,15 @@ public class minigamevanphong : MonoBehaviour
         hoanthanh.SetActive(true);
     }
     /// <summary>
-    /// The fail payout is 1750/20/15. Buffed it is 2275, 26 and 19, since 15*30/100 truncates to 4.
+    /// On timeout any carried document is dropped, so it cannot be delivered after the round. The
+    /// fail payout is 1750/20/15. Buffed it is 2275, 26 and 19, since 15*30/100 truncates to 4.
     /// </summary>
     public void thatbai()
     {
+        indexlaojtailieu = 0;
+        anm.SetBool("bedo", false);
+        tailieu[0].SetActive(false);   tailieu[1].SetActive(false);   tailieu[2].SetActive(false);
+        dalaydo = false;
        tiencong = 1750;
         trutheluc = 30;
         congkinhnghiem = 20;

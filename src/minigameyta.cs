@@ -86,7 +86,7 @@ public class minigameyta : MonoBehaviour
             }}
            
         }
-        texttimedemnguoc.text = tiemdemnguoc.ToString();
+        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
         
         if(lv == 0)
         {
@@ -143,12 +143,12 @@ public class minigameyta : MonoBehaviour
     }
      public void click()
     {
-        if(datdauminigame == true)
+        if(datdauminigame == true && stop == false)
         {
             clickaudi.Play();
         stop = true;
         // The hit window is 45 to 55 on the 0 to 100 bar scale, so the centre tenth. The bar
-        // freezes on any tap until next or dooff clears stop.
+        // freezes on any tap, and taps are ignored, until next or dooff clears stop.
         if(indexbar >= 45 && indexbar <= 55)
         {
             kimtiem.SetBool("choc", true);

@@ -138,6 +138,7 @@ public class minigapquanao : MonoBehaviour
                     // pallvoff.
                     if (lv >= 4)
                     {
+                        quanaoimage.sprite = spquanao[7];
                         thanhcong();
                     }
                     if (lv < 4)
@@ -663,7 +664,7 @@ public class minigapquanao : MonoBehaviour
             quanaoimage.sprite = spquanao[3];
         }
 
-        texttimedemnguoc.text = tiemdemnguoc.ToString();
+        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
         // The countdown from butstart2 runs only between games. The confirm methods set it to 0 so
         // it does not fire again.
         if(datdauminigame == false)

@@ -133,7 +133,7 @@ public class minimassagegame : MonoBehaviour
                 palthatbai.SetActive(true);
             }
         }
-        texttimedemnguoc.text = tiemdemnguoc.ToString();
+        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
         // A miss shakes the body and shows the red panel. dooff clears both one second later and
         // checks for lost lives.
         if (miss == true)

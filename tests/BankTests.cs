@@ -97,6 +97,15 @@ public class BankTests
         Assert.Equal("12600", play.Show("bannerdienthoaictrl")["sotienmuontra"]);
         play.Do("click bannerdienthoaictrl pay2", "wait 1");
         Assert.Equal(new[] { "3800", "16000" }, new[] { play.Show("gamedata")["tien"], play.Show("gamedata")["sotienno"] });
+
+        // Unchosen, the amount is the minimum; chosen, it follows the debt down after a payment.
+        play = new Play(indebted + "tien=60000\nsotienno=26000\nsongayconlaitrano=3\n");
+        play.Do("click introctrl loadgaem", "open bannerdienthoaictrl", "wait 0.02");
+        Assert.Equal("12600", play.Show("bannerdienthoaictrl")["sotienmuontra"]);
+        play.Do("click bannerdienthoaictrl butcong", "click bannerdienthoaictrl butcong", "click bannerdienthoaictrl pay2", "wait 1");
+        Assert.Equal(new[] { "34000", "2600" }, new[] { play.Show("gamedata")["tien"], play.Show("gamedata")["sotienno"] });
+        play.Do("click bannerdienthoaictrl pay2", "wait 1");
+        Assert.Equal(new[] { "31140", "0" }, new[] { play.Show("gamedata")["tien"], play.Show("gamedata")["sotienno"] });
     }
 
     [Fact]
@@ -135,5 +144,11 @@ public class BankTests
         var sawari = play.Show("sawarictrl");
         Assert.Equal(new[] { "11", "on", "off" }, new[] { sawari["indexcanh"], sawari["canh[10]"], sawari["canh[0]"] });
         Assert.Equal(new[] { "on", "off", "off" }, new[] { play.Show("gamedata")["swari"], play.Show("gamedata")["coin"], play.Show("gamedata")["bannercoin"] });
+
+        // The next time the days run out, the dialogue starts again from its first page.
+        play.Do("click gamedata slpeeyes", "wait 3", "click gamedata slpeeyes", "wait 3", "click gamedata slpeeyes", "wait 3.02");
+        Assert.Equal(new[] { "0", "on", "off" }, play.Show("gamedata", "songayconlaitrano", "textnoichuyen[0]", "textnoichuyen[1]"));
+        play.Do("click gamedata nextnoichuyen");
+        Assert.Equal("chuyencanh triggered 1", play.Show("gamedata")["palchuyencanh"]);
     }
 }

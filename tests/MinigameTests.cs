@@ -129,7 +129,13 @@ public class MinigameTests
     public void TennisLostWhenTimeRunsOut()
     {
         Play play = Started("champkayer1", "viec2", "minigametenis");
-        play.Do("wait 30");
+        play.Do("enter normalpayler1 bong", "wait 30");
+        // A ball within reach scores nothing once the round is over.
+        for (int i = 0; i < 10; i++)
+        {
+            play.Do("key F");
+        }
+        Assert.Equal(new[] { "0", "off", "1000" }, play.Show("minigametenis", "point", "hoanthanh", "tiencong"));
         Assert.Equal(new[] { "+1000", "-25", "+10", "+15" }, Texts(play, "minigametenis", "texttru"));
         play.Do("click minigametenis xacnhanthatbai");
         Assert.Equal(new[] { "31000", "75", "30", "15", "0" }, Gains(play));
@@ -170,7 +176,9 @@ public class MinigameTests
     public void OfficeLostWhenTimeRunsOut()
     {
         Play play = Started("champkayer5", "viec3", "minigamevanphong");
-        play.Do("wait 30");
+        play.Do("enter girlvanphong banboss", "wait 0.02", "key F", "exit girlvanphong banboss", "wait 30");
+        // The document carried when time ran out is dropped with the round.
+        Assert.Equal(new[] { "False", "off", "off", "off" }, play.Show("minigamevanphong", "dalaydo", "tailieu[0]", "tailieu[1]", "tailieu[2]"));
         Assert.Equal(new[] { "+1750", "-30", "+15", "+20" }, Texts(play, "minigamevanphong", "texttru"));
         play.Do("click minigamevanphong xacnhanthatbai");
         Assert.Equal(new[] { "31750", "70", "35", "20", "0" }, Gains(play));
@@ -180,13 +188,13 @@ public class MinigameTests
     [Fact]
     public void BuffsAddThirtyPercentRoundedDownAndReachingMaxexpGainsALevel()
     {
-        string buffed = "daluu=1\ntheluc=100\ndotinhthan=50\ndonone=100\ntrangthai=1\ntien=1000\ndonhanhnhen=20\nlv=2\nkinhnghiem=5\n"
+        string buffed = "daluu=1\ntheluc=100\ndotinhthan=50\ndonone=100\ntrangthai=1\ntien=1000\ndonhanhnhen=20\nlv=2\nkinhnghiem=130\nmaxexp=140\n"
             + "dangbuffit1=1\ndangbuffit2=1\ndangbuffit3=1\nhangioit1=600\nhangioit2=600\nhangioit3=600\n";
         Play play = Started("champkayer", "viec1", "minigamesieuthi", buffed);
         play.Do("wait 30");
         Assert.Equal(new[] { "+650", "-20", "+6", "+13" }, Texts(play, "minigamesieuthi", "texttru"));
         play.Do("click minigamesieuthi xacnhanthatbai");
         Assert.Equal(new[] { "1650", "80", "26", "0", "3" }, Gains(play));
-        Assert.Equal("20", play.Show("gamedata")["maxexp"]);
+        Assert.Equal("160", play.Show("gamedata")["maxexp"]);
     }
 }

@@ -37,6 +37,8 @@ public class MoreMinigameTests
         for (int level = 1; level <= 3; level++)
         {
             ClickBar(play, true);
+            // A second tap on the frozen bar is ignored, so no level is skipped.
+            play.Do("click minigameyta click");
             Assert.Equal(new[] { level.ToString(), "3", "off" }, play.Show("minigameyta", "lv", "tim", "paneldo"));
             play.Do("wait 1.5", "wait 0.02");
             if (level < 3)
@@ -147,8 +149,11 @@ public class MoreMinigameTests
     public void ClothesWonByFourLevelsOfRightArrowsEachFaster()
     {
         Play play = Opened("champkayer4", "viec5", "minigapquanao");
-        play.Do("wait 4.1");
+        play.Do("wait 0.5");
+        Assert.Equal("3", play.Text("minigapquanao", "texttimedemnguoc"));
+        play.Do("wait 3.6");
         Assert.Equal(new[] { "on", "False" }, play.Show("minigapquanao", "pallv", "datdauminigame"));
+        Assert.Equal("0", play.Text("minigapquanao", "texttimedemnguoc"));
         Assert.All(Enumerable.Range(0, 4), i => Assert.StartsWith("minigapquanao.spmuiten[", play.Show("minigapquanao")["imamuiten[" + i + "]"]));
         play.Do("wait 1");
         Assert.Equal(new[] { "True", "3", "1", "2" }, play.Show("minigapquanao", "datdauminigame", "tim", "lv", "speed"));

@@ -47,10 +47,13 @@ public class TitleAndSaveTests
         Assert.Contains("donone=" + donone + "\n", file);
         Assert.Contains("hangioit3=0\n", file);
 
+        // Loading goes back to that save, with its clock, weekday and maxexp, not to the later state.
+        play.Do("wait 60");
         Assert.Equal(new[] { "scene 0" }, play.Do("click gamedata loadgameclick"));
         Assert.Equal("interactable", play.Show("introctrl")["butload"]);
         Assert.Equal(new[] { "scene 1" }, play.Do("click introctrl loadgaem"));
         Assert.Equal(donone, play.Show("gamedata")["donone"]);
+        Assert.Equal(new[] { "8 : 28", "月曜日", "0/100" }, new[] { play.Text("gamedata", "textgio"), play.Text("gamedata", "textthu"), play.Text("gamedata", "textexp") });
         Assert.Equal("30000", play.Show("gamedata")["tien"]);
         Assert.Equal("off", play.Show("gamedata")["bannermodau"]);
         Assert.Equal(new[] { "quit" }, play.Do("click gamedata quitclick", "show gamedata"));
