@@ -455,8 +455,8 @@ public class gamedata : MonoBehaviour
        
     }
     /// <summary>
-    /// Each call advances the debt dialogue. At 2 or more it resets the dialogue for the next time, the
-    /// countdown to three days, and starts the transition.
+    /// Each call advances the debt dialogue. At 2 or more it resets the dialogue for next time and
+    /// the countdown to three days, and starts the transition.
     /// </summary>
     public void nextnoichuyen(){
         indexnoichuyen += 1;
