@@ -717,12 +717,8 @@ public class minigapquanao : MonoBehaviour
 
         if(gamedata.dangbuffit1 == 1)
         {
-            // Integer arithmetic runs before the float assignment, so the 30% bonus is truncated.
-            // For 50 it is 15, giving 65.
-            float s = congnhannhen * 30 / 100;
-            s = s + congnhannhen;
-            int n;
-            n = (int)s;
+            // Integer division truncates the 30% bonus. For 50 it is 15, giving 65.
+            int n = congnhannhen * 30 / 100 + congnhannhen;
             textthuong[2].text = "+" + n.ToString();
         }
         else
@@ -733,10 +729,7 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit2 == 1)
         {
             // 60 * 30 / 100 = 18, so the buffed experience shown is 78.
-            float s = congkinhnghiem * 30 / 100;
-            s = s + congkinhnghiem;
-            int n;
-            n = (int)s;
+            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
             textthuong[3].text = "+" + n.ToString();
         }
         else
@@ -747,10 +740,7 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit3 == 1)
         {
             // 8500 * 30 / 100 = 2550, so the buffed money shown is 11050.
-            float s = tiencong * 30 / 100;
-            s = s + tiencong;
-            int n;
-            n = (int)s;
+            int n = tiencong * 30 / 100 + tiencong;
             textthuong[0].text = "+" + n.ToString();
         }
         else
@@ -774,10 +764,7 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit1 == 1)
         {
             // 25 * 30 / 100 is 7 in integer division, so the buffed value shown is 32, not 32.5.
-            float s = congnhannhen * 30 / 100;
-            s = s + congnhannhen;
-            int n;
-            n = (int)s;
+            int n = congnhannhen * 30 / 100 + congnhannhen;
             texttru[2].text = "+" + n.ToString();
         }
         else
@@ -788,10 +775,7 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit2 == 1)
         {
             // 30 * 30 / 100 = 9, so the buffed experience shown is 39.
-            float s = congkinhnghiem * 30 / 100;
-            s = s + congkinhnghiem;
-            int n;
-            n = (int)s;
+            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
             texttru[3].text = "+" + n.ToString();
         }
         else
@@ -802,10 +786,7 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit3 == 1)
         {
             // 4250 * 30 / 100 = 1275, so the buffed money shown is 5525.
-            float s = tiencong * 30 / 100;
-            s = s + tiencong;
-            int n;
-            n = (int)s;
+            int n = tiencong * 30 / 100 + tiencong;
             texttru[0].text = "+" + n.ToString();
         }
         else
@@ -890,10 +871,7 @@ public class minigapquanao : MonoBehaviour
         {
             // This is the same formula thanhcong used for the panel, so the amount paid matches
             // the amount shown. The buff flags are read again here, at confirm time.
-            float s = congnhannhen * 30 / 100;
-            s = s + congnhannhen;
-            int n;
-            n = (int)s;
+            int n = congnhannhen * 30 / 100 + congnhannhen;
             gamedata.donhanhnhen += n;
         }
         else
@@ -903,10 +881,7 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit2 == 1)
         {
-            float s = congkinhnghiem * 30 / 100;
-            s = s + congkinhnghiem;
-            int n;
-            n = (int)s;
+            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
             gamedata.kinhnghiem += n;
         }
         else
@@ -916,10 +891,7 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit3 == 1)
         {
-            float s = tiencong * 30 / 100;
-            s = s + tiencong;
-            int n;
-            n = (int)s;
+            int n = tiencong * 30 / 100 + tiencong;
             gamedata.tien += n;
         }
         else
@@ -958,10 +930,7 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit1 == 1)
         {
             // This matches the formula in thatbai. The buff flags are read again at confirm time.
-            float s = congnhannhen * 30 / 100;
-            s = s + congnhannhen;
-            int n;
-            n = (int)s;
+            int n = congnhannhen * 30 / 100 + congnhannhen;
             gamedata.donhanhnhen += n;
         }
         else
@@ -971,10 +940,7 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit2 == 1)
         {
-            float s = congkinhnghiem * 30 / 100;
-            s = s + congkinhnghiem;
-            int n;
-            n = (int)s;
+            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
             gamedata.kinhnghiem += n;
         }
         else
@@ -984,10 +950,7 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit3 == 1)
         {
-            float s = tiencong * 30 / 100;
-            s = s + tiencong;
-            int n;
-            n = (int)s;
+            int n = tiencong * 30 / 100 + tiencong;
             gamedata.tien += n;
         }
         else
