@@ -312,16 +312,16 @@ public class minigamesieuthi : MonoBehaviour
             // dangbuffit1 boosts donhanhnhen, dangbuffit2 boosts kinhnghiem and dangbuffit3 boosts
             // tien. The confirm handlers repeat these formulas, so the shown and paid values
             // match.
-            int hunhen = congnhannhen * 30 / 100+congnhannhen;
-            textthuong[2].text = "+" + hunhen.ToString();
+            int nhannhen = congnhannhen * 30 / 100+congnhannhen;
+            textthuong[2].text = "+" + nhannhen.ToString();
         } else
         {
             textthuong[2].text = "+" + congnhannhen.ToString();
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi = congkinhnghiem * 30 / 100 + congkinhnghiem;
-            textthuong[3].text = "+" + dungnghi.ToString();
+            int kinhnghiem = congkinhnghiem * 30 / 100 + congkinhnghiem;
+            textthuong[3].text = "+" + kinhnghiem.ToString();
         } else
         {
             textthuong[3].text = "+" + congkinhnghiem.ToString();
@@ -346,8 +346,8 @@ public class minigamesieuthi : MonoBehaviour
     {
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += hunhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -355,9 +355,9 @@ public class minigamesieuthi : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += dungnghi;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -399,8 +399,8 @@ public class minigamesieuthi : MonoBehaviour
     {
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += hunhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -408,9 +408,9 @@ public class minigamesieuthi : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += dungnghi;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -459,8 +459,8 @@ public class minigamesieuthi : MonoBehaviour
         congnhannhen = 5;
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen =congnhannhen * 30 / 100 + congnhannhen;
-            texttru[2].text = "+" + hunhen.ToString();
+            int nhannhen =congnhannhen * 30 / 100 + congnhannhen;
+            texttru[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -468,9 +468,9 @@ public class minigamesieuthi : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            texttru[3].text = "+" + dungnghi.ToString();
+            texttru[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {

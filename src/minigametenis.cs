@@ -138,8 +138,8 @@ public class minigametenis : MonoBehaviour
         congnhannhen = 20;
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            textthuong[2].text = "+" + hunhen.ToString();
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            textthuong[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -147,8 +147,8 @@ public class minigametenis : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi = congkinhnghiem * 30 / 100 + congkinhnghiem;
-            textthuong[3].text =  "+" +dungnghi.ToString();
+            int kinhnghiem = congkinhnghiem * 30 / 100 + congkinhnghiem;
+            textthuong[3].text =  "+" +kinhnghiem.ToString();
         }
         else
         {
@@ -177,9 +177,9 @@ public class minigametenis : MonoBehaviour
         congnhannhen = 10;
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
 
-            texttru[2].text = "+"+hunhen.ToString();
+            texttru[2].text = "+"+nhannhen.ToString();
         }
         else
         {
@@ -187,9 +187,9 @@ public class minigametenis : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            texttru[3].text = "+" + dungnghi.ToString();
+            texttru[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {
@@ -217,8 +217,8 @@ public class minigametenis : MonoBehaviour
     {
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += hunhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -226,9 +226,9 @@ public class minigametenis : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += dungnghi;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -274,8 +274,8 @@ public class minigametenis : MonoBehaviour
     {
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += hunhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -283,9 +283,9 @@ public class minigametenis : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += dungnghi;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {

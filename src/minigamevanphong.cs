@@ -244,8 +244,8 @@ public class minigamevanphong : MonoBehaviour
         congnhannhen = 30;
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            textthuong[2].text = "+" + hunhen.ToString();
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            textthuong[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -253,9 +253,9 @@ public class minigamevanphong : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            textthuong[3].text = "+" + dungnghi.ToString();
+            textthuong[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {
@@ -290,9 +290,9 @@ public class minigamevanphong : MonoBehaviour
         congnhannhen = 15;
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
 
-            texttru[2].text = "+" + hunhen.ToString();
+            texttru[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -300,9 +300,9 @@ public class minigamevanphong : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            texttru[3].text = "+" + dungnghi.ToString();
+            texttru[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {
@@ -332,8 +332,8 @@ public class minigamevanphong : MonoBehaviour
     {
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += hunhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -341,9 +341,9 @@ public class minigamevanphong : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi =
+            int kinhnghiem =
             congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += dungnghi;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -394,8 +394,8 @@ public class minigamevanphong : MonoBehaviour
     {
         if (gamedata.dangbuffit1 == 1)
         {
-            int hunhen = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += hunhen;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -403,8 +403,8 @@ public class minigamevanphong : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int dungnghi = congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += dungnghi;
+            int kinhnghiem = congkinhnghiem * 30 / 100 + congkinhnghiem;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {

@@ -174,8 +174,8 @@ public class minigameyta : MonoBehaviour
 
             // The buff adds 30% using integer maths, multiplying before dividing. For example, 30
             // * 30 / 100 = 9, giving 39, and 6500 becomes 8450.
-            int ti = congnhannhen *30/100 + congnhannhen;
-            texttru[2].text = "+" + ti.ToString();
+            int nhannhen = congnhannhen *30/100 + congnhannhen;
+            texttru[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -185,8 +185,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit2 == 1)
         {
-            int ti = congkinhnghiem *30/100 + congkinhnghiem;
-            texttru[3].text = "+" + ti.ToString();
+            int kinhnghiem = congkinhnghiem *30/100 + congkinhnghiem;
+            texttru[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {
@@ -196,8 +196,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit3 == 1)
         {
-            int ti = tiencong *30/100 + tiencong;
-            texttru[0].text = "+" + ti.ToString();
+            int cong = tiencong *30/100 + tiencong;
+            texttru[0].text = "+" + cong.ToString();
         }
         else
         {
@@ -259,8 +259,8 @@ public class minigameyta : MonoBehaviour
                 if(gamedata.dangbuffit1 == 1)
         {
 
-            int ti = congnhannhen *30/100 + congnhannhen;
-            textthuong[2].text = "+" + ti.ToString();
+            int nhannhen = congnhannhen *30/100 + congnhannhen;
+            textthuong[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -270,8 +270,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit2 == 1)
         {
-            int ti = congkinhnghiem *30/100 + congkinhnghiem;
-            textthuong[3].text = "+" + ti.ToString();
+            int kinhnghiem = congkinhnghiem *30/100 + congkinhnghiem;
+            textthuong[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {
@@ -281,8 +281,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit3 == 1)
         {
-            int ti = tiencong *30/100 + tiencong;
-            textthuong[0].text = "+" + ti.ToString();
+            int cong = tiencong *30/100 + tiencong;
+            textthuong[0].text = "+" + cong.ToString();
         }
         else
         {
@@ -314,8 +314,8 @@ public class minigameyta : MonoBehaviour
        gamedata.theluc -= trutheluc;
         if(gamedata.dangbuffit1 == 1)
         {
-            int ti = congnhannhen *30/100 + congnhannhen;
-            gamedata.donhanhnhen+=ti;
+            int nhannhen = congnhannhen *30/100 + congnhannhen;
+            gamedata.donhanhnhen+=nhannhen;
         }
         else
         {
@@ -325,8 +325,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit2 == 1)
         {
-            int ti = congkinhnghiem *30/100 + congkinhnghiem;
-            gamedata.kinhnghiem +=ti;
+            int kinhnghiem = congkinhnghiem *30/100 + congkinhnghiem;
+            gamedata.kinhnghiem +=kinhnghiem;
         }
         else
         {
@@ -336,8 +336,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit3 == 1)
         {
-            int ti = tiencong *30/100 + tiencong;
-            gamedata.tien+=ti;
+            int cong = tiencong *30/100 + tiencong;
+            gamedata.tien+=cong;
         }
         else
         {
@@ -373,8 +373,8 @@ public class minigameyta : MonoBehaviour
     {
         if(gamedata.dangbuffit1 == 1)
         {
-            int ti = congnhannhen *30/100 + congnhannhen;
-            gamedata.donhanhnhen+=ti;
+            int nhannhen = congnhannhen *30/100 + congnhannhen;
+            gamedata.donhanhnhen+=nhannhen;
         }
         else
         {
@@ -384,8 +384,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit2 == 1)
         {
-            int ti = congkinhnghiem *30/100 + congkinhnghiem;
-            gamedata.kinhnghiem +=ti;
+            int kinhnghiem = congkinhnghiem *30/100 + congkinhnghiem;
+            gamedata.kinhnghiem +=kinhnghiem;
         }
         else
         {
@@ -395,8 +395,8 @@ public class minigameyta : MonoBehaviour
         }
         if(gamedata.dangbuffit3 == 1)
         {
-            int ti = tiencong *30/100 + tiencong;
-            gamedata.tien+=ti;
+            int cong = tiencong *30/100 + tiencong;
+            gamedata.tien+=cong;
         }
         else
         {

@@ -718,8 +718,8 @@ public class minigapquanao : MonoBehaviour
         if(gamedata.dangbuffit1 == 1)
         {
             // Integer division truncates the 30% bonus. For 50 it is 15, giving 65.
-            int n = congnhannhen * 30 / 100 + congnhannhen;
-            textthuong[2].text = "+" + n.ToString();
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            textthuong[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -729,8 +729,8 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit2 == 1)
         {
             // 60 * 30 / 100 = 18, so the buffed experience shown is 78.
-            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
-            textthuong[3].text = "+" + n.ToString();
+            int kinhnghiem = congkinhnghiem * 30 / 100 + congkinhnghiem;
+            textthuong[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {
@@ -740,8 +740,8 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit3 == 1)
         {
             // 8500 * 30 / 100 = 2550, so the buffed money shown is 11050.
-            int n = tiencong * 30 / 100 + tiencong;
-            textthuong[0].text = "+" + n.ToString();
+            int cong = tiencong * 30 / 100 + tiencong;
+            textthuong[0].text = "+" + cong.ToString();
         }
         else
         {
@@ -764,8 +764,8 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit1 == 1)
         {
             // 25 * 30 / 100 is 7 in integer division, so the buffed value shown is 32, not 32.5.
-            int n = congnhannhen * 30 / 100 + congnhannhen;
-            texttru[2].text = "+" + n.ToString();
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            texttru[2].text = "+" + nhannhen.ToString();
         }
         else
         {
@@ -775,8 +775,8 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit2 == 1)
         {
             // 30 * 30 / 100 = 9, so the buffed experience shown is 39.
-            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
-            texttru[3].text = "+" + n.ToString();
+            int kinhnghiem = congkinhnghiem * 30 / 100 + congkinhnghiem;
+            texttru[3].text = "+" + kinhnghiem.ToString();
         }
         else
         {
@@ -786,8 +786,8 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit3 == 1)
         {
             // 4250 * 30 / 100 = 1275, so the buffed money shown is 5525.
-            int n = tiencong * 30 / 100 + tiencong;
-            texttru[0].text = "+" + n.ToString();
+            int cong = tiencong * 30 / 100 + tiencong;
+            texttru[0].text = "+" + cong.ToString();
         }
         else
         {
@@ -871,8 +871,8 @@ public class minigapquanao : MonoBehaviour
         {
             // This is the same formula thanhcong used for the panel, so the amount paid matches
             // the amount shown. The buff flags are read again here, at confirm time.
-            int n = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += n;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -881,8 +881,8 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit2 == 1)
         {
-            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += n;
+            int kinhnghiem = congkinhnghiem * 30 / 100 + congkinhnghiem;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -891,8 +891,8 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit3 == 1)
         {
-            int n = tiencong * 30 / 100 + tiencong;
-            gamedata.tien += n;
+            int cong = tiencong * 30 / 100 + tiencong;
+            gamedata.tien += cong;
         }
         else
         {
@@ -930,8 +930,8 @@ public class minigapquanao : MonoBehaviour
         if (gamedata.dangbuffit1 == 1)
         {
             // This matches the formula in thatbai. The buff flags are read again at confirm time.
-            int n = congnhannhen * 30 / 100 + congnhannhen;
-            gamedata.donhanhnhen += n;
+            int nhannhen = congnhannhen * 30 / 100 + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -940,8 +940,8 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit2 == 1)
         {
-            int n = congkinhnghiem * 30 / 100 + congkinhnghiem;
-            gamedata.kinhnghiem += n;
+            int kinhnghiem = congkinhnghiem * 30 / 100 + congkinhnghiem;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -950,8 +950,8 @@ public class minigapquanao : MonoBehaviour
 
         if (gamedata.dangbuffit3 == 1)
         {
-            int n = tiencong * 30 / 100 + tiencong;
-            gamedata.tien += n;
+            int cong = tiencong * 30 / 100 + tiencong;
+            gamedata.tien += cong;
         }
         else
         {

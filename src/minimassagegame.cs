@@ -95,8 +95,8 @@ public class minimassagegame : MonoBehaviour
                     // Multiplying before dividing keeps the 30% boost from truncating to zero in
                     // integer math: 20*30/100 = 6, so 26 is shown; 25 gives 7, so 32; 2750 gives
                     // 825, so 3575.
-                    int a = (congnhannhen * 30 / 100) + congnhannhen;
-                    texttru[2].text = "+" + a.ToString();
+                    int nhannhen = (congnhannhen * 30 / 100) + congnhannhen;
+                    texttru[2].text = "+" + nhannhen.ToString();
                 }
                 else
                 {
@@ -104,8 +104,8 @@ public class minimassagegame : MonoBehaviour
                 }
                 if (gamedata.dangbuffit2 == 1)
                 {
-                    int a = (congkinhnghiem * 30 / 100) + congkinhnghiem;
-                    texttru[3].text = "+" + a.ToString();
+                    int kinhnghiem = (congkinhnghiem * 30 / 100) + congkinhnghiem;
+                    texttru[3].text = "+" + kinhnghiem.ToString();
                 }
                 else
                 {
@@ -113,8 +113,8 @@ public class minimassagegame : MonoBehaviour
                 }
                 if (gamedata.dangbuffit3 == 1)
                 {
-                    int a = (tiencong * 30 / 100) + tiencong;
-                    texttru[0].text = "+" + a.ToString();
+                    int cong = (tiencong * 30 / 100) + tiencong;
+                    texttru[0].text = "+" + cong.ToString();
                 }
                 else
                 {
@@ -221,8 +221,8 @@ public class minimassagegame : MonoBehaviour
                 congnhannhen = 40;
                 if (gamedata.dangbuffit1 == 1)
                 {
-                    int a = (congnhannhen * 30 / 100) + congnhannhen;
-                    textthuong[2].text = "+" + a.ToString();
+                    int nhannhen = (congnhannhen * 30 / 100) + congnhannhen;
+                    textthuong[2].text = "+" + nhannhen.ToString();
                 }
                 else
                 {
@@ -230,8 +230,8 @@ public class minimassagegame : MonoBehaviour
                 }
                 if (gamedata.dangbuffit2 == 1)
                 {
-                    int a = (congkinhnghiem * 30 / 100) + congkinhnghiem;
-                    textthuong[3].text =  "+" + a.ToString();
+                    int kinhnghiem = (congkinhnghiem * 30 / 100) + congkinhnghiem;
+                    textthuong[3].text =  "+" + kinhnghiem.ToString();
                 }
                 else
                 {
@@ -239,8 +239,8 @@ public class minimassagegame : MonoBehaviour
                 }
                 if (gamedata.dangbuffit3 == 1)
                 {
-                    int a = (tiencong * 30 / 100) + tiencong;
-                    textthuong[0].text = "+" + a.ToString();
+                    int cong = (tiencong * 30 / 100) + tiencong;
+                    textthuong[0].text = "+" + cong.ToString();
                 }
                 else
                 {
@@ -303,8 +303,8 @@ public class minimassagegame : MonoBehaviour
             congnhannhen = 20;
             if (gamedata.dangbuffit1 == 1)
             {
-                int a = (congnhannhen * 30 / 100) + congnhannhen;
-                texttru[2].text = "+" + a.ToString();
+                int nhannhen = (congnhannhen * 30 / 100) + congnhannhen;
+                texttru[2].text = "+" + nhannhen.ToString();
             }
             else
             {
@@ -312,8 +312,8 @@ public class minimassagegame : MonoBehaviour
             }
             if (gamedata.dangbuffit2 == 1)
             {
-                int a = (congkinhnghiem * 30 / 100) + congkinhnghiem;
-                texttru[3].text = "+" + a.ToString();
+                int kinhnghiem = (congkinhnghiem * 30 / 100) + congkinhnghiem;
+                texttru[3].text = "+" + kinhnghiem.ToString();
             }
             else
             {
@@ -321,8 +321,8 @@ public class minimassagegame : MonoBehaviour
             }
             if (gamedata.dangbuffit3 == 1)
             {
-                int a = (tiencong * 30 / 100) + tiencong;
-                texttru[0].text = "+" + a.ToString();
+                int cong = (tiencong * 30 / 100) + tiencong;
+                texttru[0].text = "+" + cong.ToString();
             }
             else
             {
@@ -364,8 +364,8 @@ public class minimassagegame : MonoBehaviour
         butquit.SetActive(true);
         if(gamedata.dangbuffit1 == 1)
         {
-            int a = (congnhannhen * 30 / 100) + congnhannhen;
-            gamedata.donhanhnhen += a;
+            int nhannhen = (congnhannhen * 30 / 100) + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -373,8 +373,8 @@ public class minimassagegame : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int a = (congkinhnghiem * 30 / 100) + congkinhnghiem;
-            gamedata.kinhnghiem += a;
+            int kinhnghiem = (congkinhnghiem * 30 / 100) + congkinhnghiem;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -382,8 +382,8 @@ public class minimassagegame : MonoBehaviour
         }
         if (gamedata.dangbuffit3 == 1)
         {
-            int a = (tiencong * 30 / 100) + tiencong;
-            gamedata.tien += a;
+            int cong = (tiencong * 30 / 100) + tiencong;
+            gamedata.tien += cong;
         }
         else
         {
@@ -411,8 +411,8 @@ public class minimassagegame : MonoBehaviour
         gamedata.theluc -= trutheluc;
         if (gamedata.dangbuffit1 == 1)
         {
-            int a = (congnhannhen * 30 / 100) + congnhannhen;
-            gamedata.donhanhnhen += a;
+            int nhannhen = (congnhannhen * 30 / 100) + congnhannhen;
+            gamedata.donhanhnhen += nhannhen;
         }
         else
         {
@@ -420,8 +420,8 @@ public class minimassagegame : MonoBehaviour
         }
         if (gamedata.dangbuffit2 == 1)
         {
-            int a = (congkinhnghiem * 30 / 100) + congkinhnghiem;
-            gamedata.kinhnghiem += a;
+            int kinhnghiem = (congkinhnghiem * 30 / 100) + congkinhnghiem;
+            gamedata.kinhnghiem += kinhnghiem;
         }
         else
         {
@@ -429,8 +429,8 @@ public class minimassagegame : MonoBehaviour
         }
         if (gamedata.dangbuffit3 == 1)
         {
-            int a = (tiencong * 30 / 100) + tiencong;
-            gamedata.tien += a;
+            int cong = (tiencong * 30 / 100) + tiencong;
+            gamedata.tien += cong;
         }
         else
         {
