@@ -52,7 +52,7 @@ public class minigamesieuthi : MonoBehaviour
     public GameObject hoanthanh;
     public GameObject palthatbai;
     public GameObject paneldo;
-    float tiemdemnguoc;
+    float timedemnguoc;
     public GameObject butstart;
     public float time;
     public Slider sli;
@@ -272,10 +272,10 @@ public class minigamesieuthi : MonoBehaviour
 
         // The countdown ticks only between rounds. When it crosses zero, the round starts with a
         // 30 s timer.
-        if (datdauminigame == false && tiemdemnguoc > 0)
+        if (datdauminigame == false && timedemnguoc > 0)
         {
-            tiemdemnguoc -= Time.deltaTime;
-            if (tiemdemnguoc <= 0)
+            timedemnguoc -= Time.deltaTime;
+            if (timedemnguoc <= 0)
             {
                 
                 time = 30;
@@ -284,7 +284,7 @@ public class minigamesieuthi : MonoBehaviour
                 
             }
         }
-        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString() ;
+        texttimedemnguoc.text = ((int)timedemnguoc).ToString() ;
         // The slider goes from 1 at the start to 0 at timeout, matching the 30 set above.
         sli.value = time / 30;
     }
@@ -293,7 +293,7 @@ public class minigamesieuthi : MonoBehaviour
     /// </summary>
     public void butstart2()
     {
-        tiemdemnguoc = 4;
+        timedemnguoc = 4;
         butstart.SetActive(false);
     }
     /// <summary>
@@ -383,10 +383,10 @@ public class minigamesieuthi : MonoBehaviour
         }
         butquit.SetActive(true);
         butstart.SetActive(true);
-        // Clearing tiemdemnguoc keeps Update from starting a round until the start button is
+        // Clearing timedemnguoc keeps Update from starting a round until the start button is
         // pressed again.
         point = 0;
-        tiemdemnguoc = 0;
+        timedemnguoc = 0;
         kehoaqua.SetActive(false);
         kenuocngot.SetActive(false);
         kebanhkeo.SetActive(false);
@@ -435,7 +435,7 @@ public class minigamesieuthi : MonoBehaviour
         butquit.SetActive(true);
         butstart.SetActive(true);
         point = 0;
-        tiemdemnguoc = 0;
+        timedemnguoc = 0;
         kehoaqua.SetActive(false);
         kenuocngot.SetActive(false);
         kebanhkeo.SetActive(false);

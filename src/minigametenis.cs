@@ -39,7 +39,7 @@ public class minigametenis : MonoBehaviour
     public int trutheluc;
     public int congnhannhen;
     public int congkinhnghiem;
-    float tiemdemnguoc;
+    float timedemnguoc;
     public GameObject butstart;
     public float time;
     public Slider sli;
@@ -104,10 +104,10 @@ public class minigametenis : MonoBehaviour
         }
         // This is the countdown armed by butstart2. At zero the timer is set to 30 s and the first
         // ball is scheduled 0.5 to 1 s later.
-        if (datdauminigame == false && tiemdemnguoc > 0)
+        if (datdauminigame == false && timedemnguoc > 0)
         {
-            tiemdemnguoc -= Time.deltaTime;
-            if (tiemdemnguoc <= 0)
+            timedemnguoc -= Time.deltaTime;
+            if (timedemnguoc <= 0)
             {
 
                 delay = Random.Range(0.5f, 1f);
@@ -117,12 +117,12 @@ public class minigametenis : MonoBehaviour
 
             }
         }
-        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
+        texttimedemnguoc.text = ((int)timedemnguoc).ToString();
         sli.value = time / 30;
     }
     public void butstart2()
     {
-        tiemdemnguoc = 4;
+        timedemnguoc = 4;
         butstart.SetActive(false);
     }
     /// <summary>
@@ -251,15 +251,15 @@ public class minigametenis : MonoBehaviour
             gamedata.maxexp = gamedata.maxexp + 20;
             gamedata.kinhnghiem = 0;
         }
-        tiemdemnguoc = 0;
+        timedemnguoc = 0;
         point = 0;
         butquit.SetActive(true);
         butstart.SetActive(true);
 
         // Every object tagged "bong" is destroyed, so balls do not carry over into the next round.
-        foreach (GameObject test in GameObject.FindGameObjectsWithTag("bong"))
+        foreach (GameObject quabong in GameObject.FindGameObjectsWithTag("bong"))
         {
-            Destroy(test);
+            Destroy(quabong);
         }
         palchuyencanh.SetTrigger("chuyencanh");
         // chuyen2 shows the coin banner after 1.5 s, while chuyen returns to sawari with indexcanh
@@ -307,14 +307,14 @@ public class minigametenis : MonoBehaviour
             gamedata.maxexp = gamedata.maxexp + 20;
             gamedata.kinhnghiem = 0;
         }
-        tiemdemnguoc = 0;
+        timedemnguoc = 0;
         point = 0;
         butquit.SetActive(true);
         butstart.SetActive(true);
 
-        foreach (GameObject test in GameObject.FindGameObjectsWithTag("bong"))
+        foreach (GameObject quabong in GameObject.FindGameObjectsWithTag("bong"))
         {
-            Destroy(test);
+            Destroy(quabong);
         }
         palchuyencanh.SetTrigger("chuyencanh");
         StartCoroutine(chuyen());

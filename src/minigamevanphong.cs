@@ -36,7 +36,7 @@ public class minigamevanphong : MonoBehaviour
     public GameObject hoanthanh;
     public GameObject palthatbai;
     public GameObject paneldo;
-    float tiemdemnguoc;
+    float timedemnguoc;
     public GameObject butstart;
     public float time;
     public Slider sli;
@@ -44,7 +44,7 @@ public class minigamevanphong : MonoBehaviour
     public Text textpoint;
     public Animator anm;
     public GameObject[] tailieu;
-    float indexlaojtailieu;
+    float indexloaitailieu;
     public bool dalaydo;
     public bool giamban1;
     public bool giamban2;
@@ -119,10 +119,10 @@ public class minigamevanphong : MonoBehaviour
             }
         }
         texttime.text = ((int)time).ToString() + "s";
-        if (datdauminigame == false && tiemdemnguoc > 0)
+        if (datdauminigame == false && timedemnguoc > 0)
         {
-            tiemdemnguoc -= Time.deltaTime;
-            if (tiemdemnguoc <= 0)
+            timedemnguoc -= Time.deltaTime;
+            if (timedemnguoc <= 0)
             {
 
                 time = 30;
@@ -131,7 +131,7 @@ public class minigamevanphong : MonoBehaviour
 
             }
         }
-        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
+        texttimedemnguoc.text = ((int)timedemnguoc).ToString();
         sli.value = time / 30;
         textpoint.text = "ポイント:" + point.ToString() + "/5";
 
@@ -148,14 +148,14 @@ public class minigamevanphong : MonoBehaviour
                         anm.SetBool("bedo", true);
                         // Integer Random.Range excludes 4, so the document is 1 to 3. tailieu
                         // needs three entries.
-                        indexlaojtailieu = Random.Range(1, 4);
-                        if (indexlaojtailieu == 1)
+                        indexloaitailieu = Random.Range(1, 4);
+                        if (indexloaitailieu == 1)
                         {
                             tailieu[0].SetActive(true);
-                        } else if (indexlaojtailieu == 2)
+                        } else if (indexloaitailieu == 2)
                         {
                             tailieu[1].SetActive(true);
-                        } else if (indexlaojtailieu == 3)
+                        } else if (indexloaitailieu == 3)
                         {
                             tailieu[2].SetActive(true);
                         }
@@ -168,12 +168,12 @@ public class minigamevanphong : MonoBehaviour
         // Each desk accepts only its own document: ban1 takes 1, ban2 takes 2 and ban3 takes 3.
         if (giamban1 == true && dalaydo == true && Input.GetKeyDown(KeyCode.F))
         {
-            if (indexlaojtailieu == 1)
+            if (indexloaitailieu == 1)
             {
                 hoanthanhaudi.Play();
                 point += 1;
                 // Resetting to 0 means no desk matches until the next pickup.
-                indexlaojtailieu = 0;
+                indexloaitailieu = 0;
                 anm.SetBool("bedo", false);
                 tailieu[0].SetActive(false);   tailieu[1].SetActive(false);   tailieu[2].SetActive(false);
                 dalaydo = false;
@@ -188,11 +188,11 @@ public class minigamevanphong : MonoBehaviour
         }
         if (giamban2 == true && dalaydo == true && Input.GetKeyDown(KeyCode.F))
         {
-            if (indexlaojtailieu == 2)
+            if (indexloaitailieu == 2)
             {
                 hoanthanhaudi.Play();
                 point += 1;
-                indexlaojtailieu = 0;
+                indexloaitailieu = 0;
                 anm.SetBool("bedo", false);
                 tailieu[0].SetActive(false);   tailieu[1].SetActive(false);   tailieu[2].SetActive(false);
                 dalaydo = false;
@@ -206,11 +206,11 @@ public class minigamevanphong : MonoBehaviour
         }
         if (giamban3 == true && dalaydo == true && Input.GetKeyDown(KeyCode.F))
         {
-            if (indexlaojtailieu == 3)
+            if (indexloaitailieu == 3)
             {
                 hoanthanhaudi.Play();
                 point += 1;
-                indexlaojtailieu = 0;
+                indexloaitailieu = 0;
                 anm.SetBool("bedo", false);
                 tailieu[0].SetActive(false);   tailieu[1].SetActive(false);   tailieu[2].SetActive(false);
                 dalaydo = false;
@@ -228,7 +228,7 @@ public class minigamevanphong : MonoBehaviour
     /// </summary>
     public void butstart2()
     {
-        tiemdemnguoc = 4;
+        timedemnguoc = 4;
         butstart.SetActive(false);
     }
     /// <summary>
@@ -280,7 +280,7 @@ public class minigamevanphong : MonoBehaviour
     /// </summary>
     public void thatbai()
     {
-        indexlaojtailieu = 0;
+        indexloaitailieu = 0;
         anm.SetBool("bedo", false);
         tailieu[0].SetActive(false);   tailieu[1].SetActive(false);   tailieu[2].SetActive(false);
         dalaydo = false;
@@ -373,15 +373,15 @@ public class minigamevanphong : MonoBehaviour
         ban2.SetActive(false);
         ban3.SetActive(false);
         banboss.SetActive(false);
-        // With tiemdemnguoc at 0, no round starts until the start button is pressed again.
-        tiemdemnguoc = 0;
+        // With timedemnguoc at 0, no round starts until the start button is pressed again.
+        timedemnguoc = 0;
         point = 0;
         butquit.SetActive(true);
         butstart.SetActive(true);
         // Every object tagged "bong" is destroyed.
-        foreach (GameObject test in GameObject.FindGameObjectsWithTag("bong"))
+        foreach (GameObject quabong in GameObject.FindGameObjectsWithTag("bong"))
         {
-            Destroy(test);
+            Destroy(quabong);
         }
         palchuyencanh.SetTrigger("chuyencanh");
         StartCoroutine(chuyen2());
@@ -430,13 +430,13 @@ public class minigamevanphong : MonoBehaviour
         ban2.SetActive(false);
         ban3.SetActive(false);
         banboss.SetActive(false);
-        tiemdemnguoc = 0;
+        timedemnguoc = 0;
         point = 0;
         butquit.SetActive(true);
         butstart.SetActive(true);
-        foreach (GameObject test in GameObject.FindGameObjectsWithTag("bong"))
+        foreach (GameObject quabong in GameObject.FindGameObjectsWithTag("bong"))
         {
-            Destroy(test);
+            Destroy(quabong);
         }
         palchuyencanh.SetTrigger("chuyencanh");
         StartCoroutine(chuyen());

@@ -19,7 +19,7 @@ public class minigameyta : MonoBehaviour
      public float tim;
      public GameObject panelbatdau, paneldo;
     public Text texttimedemnguoc;
-     float tiemdemnguoc;
+     float timedemnguoc;
      public GameObject butstart;
      public Animator tay,tay2,kimtiem;
      bool stop;
@@ -76,9 +76,9 @@ public class minigameyta : MonoBehaviour
         {
             // The countdown only runs while it is positive. Once it reaches zero, batd is started
             // a single time, because the check above then fails.
-            if(tiemdemnguoc >0){
-                tiemdemnguoc -= Time.deltaTime;
-            if(tiemdemnguoc <= 0)
+            if(timedemnguoc >0){
+                timedemnguoc -= Time.deltaTime;
+            if(timedemnguoc <= 0)
             {
                 pallv.SetActive(true);
                 StartCoroutine(batd());
@@ -86,7 +86,7 @@ public class minigameyta : MonoBehaviour
             }}
            
         }
-        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
+        texttimedemnguoc.text = ((int)timedemnguoc).ToString();
         
         if(lv == 0)
         {
@@ -222,7 +222,7 @@ public class minigameyta : MonoBehaviour
     public void butstart2()
     {
         // A four-second countdown starts from this button. Update then counts it down.
-        tiemdemnguoc = 4;
+        timedemnguoc = 4;
         butstart.SetActive(false);
     }
     IEnumerator dooff()
@@ -359,7 +359,7 @@ public class minigameyta : MonoBehaviour
         lv = 1;
         tim = 3;
         // Zero keeps the countdown idle until butstart2 is pressed again.
-        tiemdemnguoc = 0f;
+        timedemnguoc = 0f;
         butquit.SetActive(true);
         butstart.SetActive(true);
         // The 1.5-second wait in chuyen2 or chuyen lets this transition play before the minigame
@@ -416,7 +416,7 @@ public class minigameyta : MonoBehaviour
         indexbar = 0;
         lv = 1;
         tim = 3;
-        tiemdemnguoc = 0f;
+        timedemnguoc = 0f;
         butquit.SetActive(true);
         butstart.SetActive(true);
         palchuyencanh.SetTrigger("chuyencanh");

@@ -71,7 +71,7 @@ public class minigapquanao : MonoBehaviour
     /// <summary>
     /// Seconds left before play starts. It is only counted down while no round is running.
     /// </summary>
-    float tiemdemnguoc;
+    float timedemnguoc;
     public Text texttimedemnguoc;
     public int tiencong;
     public int trutheluc;
@@ -664,14 +664,14 @@ public class minigapquanao : MonoBehaviour
             quanaoimage.sprite = spquanao[3];
         }
 
-        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
+        texttimedemnguoc.text = ((int)timedemnguoc).ToString();
         // The countdown from butstart2 runs only between games. The confirm methods set it to 0 so
         // it does not fire again.
         if(datdauminigame == false)
-        if(tiemdemnguoc>0)
+        if(timedemnguoc>0)
         {
-                tiemdemnguoc -= Time.deltaTime;
-                if(tiemdemnguoc<=0)
+                timedemnguoc -= Time.deltaTime;
+                if(timedemnguoc<=0)
                 {
                     // The prompts are rolled and the level panel is shown now. batd starts play
                     // one second later.
@@ -688,7 +688,7 @@ public class minigapquanao : MonoBehaviour
     /// </summary>
     public void butstart2()
     {
-        tiemdemnguoc = 4;
+        timedemnguoc = 4;
         butstart.SetActive(false);
     }
     /// <summary>
@@ -916,7 +916,7 @@ public class minigapquanao : MonoBehaviour
         imamuiten[3].color = Color.white;
         tim = 3;
         indexthutu = 0;
-        tiemdemnguoc = 0;
+        timedemnguoc = 0;
         lv = 1;
         butquit.SetActive(true);
         butstart.SetActive(true);
@@ -973,7 +973,7 @@ public class minigapquanao : MonoBehaviour
         imamuiten[3].color = Color.white;
         tim = 3;
         indexthutu = 0;
-        tiemdemnguoc = 0;
+        timedemnguoc = 0;
         lv = 1;
         butquit.SetActive(true);
         butstart.SetActive(true);

@@ -32,7 +32,7 @@ public class minimassagegame : MonoBehaviour
     public GameObject panelbatdau;
     public GameObject butstart;
     public bool datdauminigame;
-    private float tiemdemnguoc;
+    private float timedemnguoc;
     public Text texttimedemnguoc;
 
     public static bool miss;
@@ -63,10 +63,10 @@ public class minimassagegame : MonoBehaviour
     {
         // The countdown runs only before the round and while positive. When it reaches zero, lives
         // and the 30-second clock are reset.
-        if(datdauminigame == false && tiemdemnguoc >0)
+        if(datdauminigame == false && timedemnguoc >0)
         {
-            tiemdemnguoc -= Time.deltaTime;
-            if(tiemdemnguoc <= 0)
+            timedemnguoc -= Time.deltaTime;
+            if(timedemnguoc <= 0)
             {
                 tim = 3;
                 time = 30;
@@ -133,7 +133,7 @@ public class minimassagegame : MonoBehaviour
                 palthatbai.SetActive(true);
             }
         }
-        texttimedemnguoc.text = ((int)tiemdemnguoc).ToString();
+        texttimedemnguoc.text = ((int)timedemnguoc).ToString();
         // A miss shakes the body and shows the red panel. dooff clears both one second later and
         // checks for lost lives.
         if (miss == true)
@@ -345,7 +345,7 @@ public class minimassagegame : MonoBehaviour
     /// </summary>
     public void butstart2()
     {
-        tiemdemnguoc = 4;
+        timedemnguoc = 4;
         butstart.SetActive(false);
     }
     /// <summary>
