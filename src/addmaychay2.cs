@@ -46,7 +46,7 @@ public class addmaychay2 : MonoBehaviour
                 else if (gamedata.trangthai == 0)
                 {
                     bannersuckhoe.SetActive(true);
-                    StartCoroutine(offxuckhoe());
+                    StartCoroutine(offsuckhoe());
                 }
                 else
                 {
@@ -102,7 +102,7 @@ public class addmaychay2 : MonoBehaviour
         yield return new WaitForSeconds(1f);
         bannekdutheluc.SetActive(false);
     }
-    IEnumerator offxuckhoe()
+    IEnumerator offsuckhoe()
     {
         yield return new WaitForSeconds(1f);
         bannersuckhoe.SetActive(false);

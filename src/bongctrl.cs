@@ -21,7 +21,7 @@ public class bongctrl : MonoBehaviour
         // elsewhere.
         if(dacham == true && Input.GetKeyDown(KeyCode.F))
         {
-            StartCoroutine(fd());
+            StartCoroutine(off());
         }
     }
     public void OnTriggerEnter2D(Collider2D collision)
@@ -41,7 +41,7 @@ public class bongctrl : MonoBehaviour
     /// <summary>
     /// The 0.1-second delay lets the key press finish before the object is destroyed.
     /// </summary>
-    IEnumerator fd()
+    IEnumerator off()
     {
         yield return new WaitForSeconds(0.1f);
         Destroy(this.gameObject);

@@ -465,14 +465,14 @@ public class gamedata : MonoBehaviour
             songayconlaitrano = 3;
             tetnoichuyenvoinganhang.SetActive(false);
             palchuyencanh.SetTrigger("chuyencanh");
-            StartCoroutine(chuyncanh());
+            StartCoroutine(chuyencanh());
         }
     }
      /// <summary>
      /// Waits out the 1.5 second transition, then opens swari at indexcanh 11 with the coin UI
      /// hidden.
      /// </summary>
-     IEnumerator chuyncanh(){
+     IEnumerator chuyencanh(){
         yield return new WaitForSeconds(1.5f);
         swari.SetActive(true);
         coin.SetActive(false);

@@ -214,8 +214,8 @@ public class modauctrl : MonoBehaviour
         textnoichuyen.SetActive(true);
     }
     /// <summary>
-    /// Advances 0 to 2. At 2 the dialogue hides and the phone banner opens; hhd resumes at 3 after
-    /// 1 second. From 3 it advances to 6, which hides the dialogue.
+    /// Advances 0 to 2. At 2 the dialogue hides and the phone banner opens; textnoichuyenon resumes
+    /// at 3 after 1 second. From 3 it advances to 6, which hides the dialogue.
     /// </summary>
     public void nexttalk()
     {
@@ -227,7 +227,7 @@ public class modauctrl : MonoBehaviour
         {
             textnoichuyen.SetActive(false);
             bannerdienthoai.SetActive(true);
-            StartCoroutine(hhd());
+            StartCoroutine(textnoichuyenon());
         }
         if (indextalk >= 3 && indextalk < 6)
         {
@@ -243,7 +243,7 @@ public class modauctrl : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         textmodau.SetActive(false);
     }
-    IEnumerator hhd()
+    IEnumerator textnoichuyenon()
     {
         yield return new WaitForSeconds(1f);
         textnoichuyen.SetActive(true);
